@@ -8,28 +8,35 @@ using UnityEngine.UI;
 
 public static class Program
 {
+    // The tags whose objects have a collider, and are printed each frame.
+    static readonly string[] bodies = { "Player", "Enemy", "Bullet" };
+
     // The scenes' values: references, tags and positions; the player's bulletSpawnDist and the enemies'
     // speed and bulletSpawnDist, so that bullets start clear of who fires them and leave them.
     public static void RegisterScenes()
     {
         var bullet = Prefab<Bullet>("Bullet", "Bullet");
         var enemies = new[] { Enemy<Enemy>(bullet), Enemy<SprayEnemy>(bullet), Enemy<ShooterEnemy>(bullet), Enemy<SuicideEnemy>(bullet) };
+        var camera = Prefab<Camera>("Main Camera", "MainCamera");
+        var menu = Prefab<Menu>("Menu");
+        var score = Prefab<Text>("Score");
+        var manager = Prefab<GameManager>("GameManager");
+        var player = Prefab<PlayerMovement>("Player", "Player");
+        player.GetComponent<PlayerMovement>().bullet = bullet;
+        player.GetComponent<PlayerMovement>().bulletSpawnDist = 1.5f;
+        var spawner = Prefab<EnemySpawner>("EnemySpawner");
+        spawner.GetComponent<EnemySpawner>().enemies = enemies;
         Engine.scenes["Menu"] = () =>
         {
-            Place(Prefab<Camera>("Main Camera", "MainCamera"), 0, 0);
-            Place(Prefab<Menu>("Menu"), 0, 0);
+            Place(camera, 0, 0);
+            Place(menu, 0, 0);
         };
         Action play = () =>
         {
-            Place(Prefab<Camera>("Main Camera", "MainCamera"), 0, 0);
-            var text = Place(Prefab<Text>("Score"), 0, 0).GetComponent<Text>();
-            Place(Prefab<GameManager>("GameManager"), 0, 0).GetComponent<GameManager>().displayScore = text;
-            var player = Prefab<PlayerMovement>("Player", "Player");
-            player.GetComponent<PlayerMovement>().bullet = bullet;
-            player.GetComponent<PlayerMovement>().bulletSpawnDist = 1.5f;
+            Place(camera, 0, 0);
+            var text = Place(score, 0, 0).GetComponent<Text>();
+            Place(manager, 0, 0).GetComponent<GameManager>().displayScore = text;
             Place(player, 0, -4);
-            var spawner = Prefab<EnemySpawner>("EnemySpawner");
-            spawner.GetComponent<EnemySpawner>().enemies = enemies;
             Place(spawner, 0, 6);
         };
         Engine.scenes["Easy"] = Engine.scenes["Medium"] = Engine.scenes["Hard"] = play;
@@ -39,7 +46,7 @@ public static class Program
     {
         var prefab = new GameObject(name) { tag = tag };
         prefab.AddComponent<T>();
-        if (tag == "Player" || tag == "Enemy" || tag == "Bullet")
+        if (bodies.Contains(tag))
         {
             prefab.AddComponent<Collider2D>();
         }
@@ -76,7 +83,7 @@ public static class Program
             Vector3? click = at >= 0 && at + 2 < words.Length ? new Vector3(float.Parse(words[at + 1]), float.Parse(words[at + 2]), 0) : null;
             Engine.Frame(0.1f, keys.ToArray(), click);
             var score = Engine.scene.Select(g => g.GetComponent<Text>()).FirstOrDefault(t => t != null);
-            var objects = Engine.scene.Where(g => g.tag == "Player" || g.tag == "Enemy" || g.tag == "Bullet")
+            var objects = Engine.scene.Where(g => bodies.Contains(g.tag))
                 .Select(g => $"{g.name}({g.transform.position.x:0.##},{g.transform.position.y:0.##})");
             Console.WriteLine($"{frame} {UnityEngine.SceneManagement.SceneManager.GetActiveScene().name} | {score?.text} | "
                 + string.Join(" ", objects) + " | buttons: " + string.Join(" ", Engine.buttons));
