@@ -204,6 +204,13 @@ public class GameTests
         Frames(1);
         Assert.True(At(enemy).x < 5);
         Assert.True(At(enemy).y < 2);
+        // After game over, with the player gone, it falls straight down
+        Object.Destroy(Tagged("Player")[0]);
+        Frames(1);
+        var late = Place(3, 5, 2);
+        Frames(1);
+        Assert.Equal(5.0f, At(late).x);
+        Assert.True(At(late).y < 2);
     }
 
     [Fact]

@@ -12,7 +12,9 @@ public class SuicideEnemy : Enemy
     void Update()
     {
         counter += Mathf.Clamp(GameManager.gameSpeed, 0.0f, 1.0f) * Time.deltaTime;
-        Vector3 moveVect = GameObject.FindGameObjectWithTag("Player").transform.position - gameObject.transform.position;
+        // With no player left (game over), fall straight down
+        GameObject player = GameObject.FindGameObjectWithTag("Player");
+        Vector3 moveVect = player != null ? player.transform.position - gameObject.transform.position : Vector3.down;
         moveVect /= moveVect.magnitude;
         moveVect += Vector3.down;
         moveVect /= moveVect.magnitude;
