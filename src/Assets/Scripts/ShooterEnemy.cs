@@ -23,11 +23,11 @@ public class ShooterEnemy : Enemy
         counter += Mathf.Clamp(GameManager.gameSpeed, 0.0f, 1.0f) * Time.deltaTime;
         if(gameObject.transform.position.x <= PlayerMovement.leftBound)
         {
-            moveVect = (Vector3.right + Vector3.down) / (Vector3.right.magnitude + Vector3.down.magnitude); ;
+            moveVect = (Vector3.right + Vector3.down) / (Vector3.right.magnitude + Vector3.down.magnitude);
         }
         else if (gameObject.transform.position.x >= PlayerMovement.rightBound)
         {
-            moveVect = (Vector3.left + Vector3.down) / (Vector3.left.magnitude + Vector3.down.magnitude); ;
+            moveVect = (Vector3.left + Vector3.down) / (Vector3.left.magnitude + Vector3.down.magnitude);
         }
         gameObject.transform.Translate(moveVect * speed *
             (Mathf.Clamp(GameManager.gameSpeed, 0.0f, 1.0f) * Time.deltaTime));
